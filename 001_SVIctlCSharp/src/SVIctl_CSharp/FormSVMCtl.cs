@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
+using SVMctl_I2C_CSharp;
 
 namespace SVIctl_CSharp
 {
@@ -289,8 +290,6 @@ namespace SVIctl_CSharp
 
 
             }
-
-            SVIControl.DeviceClose();
 
             buttonSettingFileWrite.Enabled = true;
             buttonRead.Enabled = true;

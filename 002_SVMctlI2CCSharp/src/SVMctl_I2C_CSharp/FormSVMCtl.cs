@@ -205,7 +205,7 @@ namespace SVMctl_I2C_CSharp
                     // commas and spaces into bytes in the current base.
                     if (line.Contains(","))
                     {
-                        if (uint.TryParse(line.Substring(0, line.IndexOf(",")), out subAddress))
+                        if (uint.TryParse(line.Substring(0, line.IndexOf(",")), out subAddress) || ((conversionUnit == 16) && IsHex(line.Substring(0, line.IndexOf(",")))))
                         {
                             subAddress = Convert.ToUInt32(line.Substring(0, line.IndexOf(",")), conversionUnit);
                         }
@@ -220,7 +220,7 @@ namespace SVMctl_I2C_CSharp
 
                             // A result other than 1 stops the script after showing the line. Lines
                             // already sent stay written.
-                            if (SVIControl.FpgaRegisterWrite(boardInformation.DeviceId, boardInformation.BoardType, subAddress, writeValue, false, true) != 1)
+                            if (SVIControl.FpgaRegisterWrite(boardInformation.DeviceId, boardInformation.BoardType, subAddress, writeValue, false, false) != 1)
                             {
                                 MessageBox.Show("Error:\n" + lines + ": " + line,
                                                 "Settings File Write Error",
