@@ -8,9 +8,12 @@
 
 enum RegisterSpace { SPACE_I2C_BYTE, SPACE_I2C_WORD, SPACE_FPGA };
 
-/* The value last written at the address, or 0 when it was never written. */
-unsigned int register_read(int board, enum RegisterSpace space, unsigned int slave, unsigned int address);
+/* Kept inside each driver library, which exports only the driver's entry points. */
+#define HIDDEN __attribute__((visibility("hidden")))
 
-void register_write(int board, enum RegisterSpace space, unsigned int slave, unsigned int address, unsigned int value);
+/* The value last written at the address, or 0 when it was never written. */
+HIDDEN unsigned int register_read(int board, enum RegisterSpace space, unsigned int slave, unsigned int address);
+
+HIDDEN void register_write(int board, enum RegisterSpace space, unsigned int slave, unsigned int address, unsigned int value);
 
 #endif

@@ -15,12 +15,11 @@ namespace Tests
     {
         private FormSVMCtl form;
 
-        private FormSVMCtl Start(int boards)
+        private void Start(int boards)
         {
             Environment.SetEnvironmentVariable("SVIUSB20_BOARDS", boards.ToString());
             form = new FormSVMCtl();
             form.Show();
-            return form;
         }
 
         public void Dispose()

@@ -16,12 +16,11 @@ namespace Tests
     {
         private FormSVMCtl form;
 
-        private FormSVMCtl Start(string boards = "0:SM:3")
+        private void Start(string boards = "0:SM:3")
         {
             Environment.SetEnvironmentVariable("SVI05API_BOARDS", boards);
             form = new FormSVMCtl(SVIControl.GetBoardInformationList()[0]);
             form.Show();
-            return form;
         }
 
         public void Dispose()
