@@ -102,8 +102,10 @@ unsigned int SVIUSB20_I2COneBlockWrite(unsigned int slaveAdr, unsigned int len, 
         return RET_ERROR_NOOPEN;
     commit_frame();
 
-    for (unsigned int index = 1; index < len && len > 2; index++)
-        register_write(openBoard, SPACE_I2C_BYTE, slaveAdr, sendBuf[0] + index - 1, sendBuf[index]);
+    /* A longer frame carries data in either mode; a shorter one waits in frameBytes. */
+    if (len > 2)
+        for (unsigned int index = 1; index < len; index++)
+            register_write(openBoard, SPACE_I2C_BYTE, slaveAdr, sendBuf[0] + index - 1, sendBuf[index]);
     for (unsigned int index = 2; index < len; index++)
         register_write(openBoard, SPACE_I2C_WORD, slaveAdr, (sendBuf[0] << 8 | sendBuf[1]) + index - 2, sendBuf[index]);
 
@@ -127,7 +129,8 @@ unsigned int SVIUSB20_I2COneBlockRead(unsigned int slaveAdr, unsigned int len, u
         subAddress = frameLength == 2 ? (unsigned int)(frameBytes[0] << 8 | frameBytes[1]) : frameBytes[0];
         frameLength = 0;
     }
-    commit_frame();
+    else
+        commit_frame();
 
     for (unsigned int index = 0; index < len; index++)
         rcvBuf[index] = (unsigned char)register_read(openBoard, space, slaveAdr, subAddress + index);

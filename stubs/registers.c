@@ -22,10 +22,11 @@ static unsigned int wrap(enum RegisterSpace space, unsigned int address)
 
 static struct Register *find(int board, enum RegisterSpace space, unsigned int slave, unsigned int address)
 {
+    address = wrap(space, address);
     for (size_t index = 0; index < registerCount; index++)
     {
         struct Register *item = &registers[index];
-        if (item->board == board && item->space == space && item->slave == slave && item->address == wrap(space, address))
+        if (item->board == board && item->space == space && item->slave == slave && item->address == address)
             return item;
     }
     return NULL;
