@@ -82,6 +82,13 @@ namespace Tests
             form.Get<ComboBox>("comboBoxSelectBoard").SelectedIndex = 1;
 
             Assert.Equal("00,00", form.Read("3C", "20", "2"));
+
+            // The second board is gone when the driver next looks, so it can't be opened.
+            Environment.SetEnvironmentVariable("SVIUSB20_BOARDS", "1");
+            SVIControl.GetBoardNum();
+            form.Get<ComboBox>("comboBoxSelectBoard").SelectedIndex = 0;
+            form.Get<ComboBox>("comboBoxSelectBoard").SelectedIndex = 1;
+            Assert.False(SVIControl.deviceOpenFlag);
         }
 
         [Fact]
@@ -156,6 +163,13 @@ namespace Tests
 
             Assert.Equal("Error:\n3: UNIT 8", messages);
             Assert.Equal("05,00", form.Read("3E", "48", "2"));
+
+            // Hex letters in decimal: a sub address, a slave address and a data byte.
+            Assert.Equal("Error:\n3: 4A,07", form.ReplayScript("SLAVE 3E\nUNIT 10\n4A,07\n"));
+            Assert.Equal("00", form.Read("3E", "00", "1"));
+            Assert.Equal("Error:\n2: SLAVE 3E", form.ReplayScript("UNIT 10\nSLAVE 3E\n"));
+            Assert.StartsWith("Error:\n3: 75,0F|", form.ReplayScript("UNIT 10\nSLAVE 62\n75,0F\n"));
+            Assert.True(form.Get<Button>("buttonSettingFileWrite").Enabled);
         }
 
         [Fact]

@@ -152,6 +152,15 @@ namespace Tests
 
             Assert.Equal("Error:\n3: SLAVE XY", messages);
             Assert.Equal("05,00", form.Read("3C", "5A", "2"));
+
+            // Hex letters in decimal (a sub address, a slave address, a data byte), and an FPGA
+            // value short of four bytes.
+            Assert.Equal("Error:\n3: 5C,07", form.ReplayScript("SLAVE 3C\nUNIT 10\n5C,07\n"));
+            Assert.Equal("00", form.Read("3C", "00", "1"));
+            Assert.Equal("Error:\n2: SLAVE 3C", form.ReplayScript("UNIT 10\nSLAVE 3C\n"));
+            Assert.StartsWith("Error:\n3: 93,0F|", form.ReplayScript("UNIT 10\nSLAVE 60\n93,0F\n"));
+            Assert.Equal("Error:\n2: 30,11,22", form.ReplayScript("SLAVE 8\n30,11,22\n"));
+            Assert.True(form.Get<Button>("buttonSettingFileWrite").Enabled);
         }
 
         [Fact]
@@ -170,6 +179,9 @@ namespace Tests
 
             form.Fill("3C", "10", "100", "1");
             Assert.Equal(new[] { "Write Valueの値が不正です。確認してください。" }, form.Press("buttonWrite"));
+
+            form.Fill("8", "10", "12,34", "1");
+            Assert.Equal(new[] { "Write Valueの値が不正です。確認してください。" }, form.Press("buttonWrite"));
         }
 
         [Fact]
@@ -183,6 +195,9 @@ namespace Tests
             Assert.Equal("SVO-03 (HDMI-UVC)", SVIControl.GetBoardName(0, 0, new uint[] { 'O', 'V' }));
             Assert.Equal("SVO-03", SVIControl.GetBoardName(0, 0, new uint[] { 'O', 'M' }));
             Assert.Equal("SVM-03U (?)", SVIControl.GetBoardName(0, 0, new uint[] { 'A', 'A' }));
+
+            // No board 5 answers, so its firmware version can't be read.
+            Assert.Null(SVIControl.GetBoardName(5, 0, new uint[] { 'K', 'R' }));
         }
     }
 }

@@ -190,15 +190,15 @@ namespace SVIctl_CSharp
                     }
 
                     // Trailing comments are cut after the whole-line check, so "10,20 ;note" keeps
-                    // "10,20 ".
+                    // "10,20".
                     if (fileRead.Contains(";"))
                     {
-                        fileRead = fileRead.Substring(0, fileRead.IndexOf(";"));
+                        fileRead = fileRead.Substring(0, fileRead.IndexOf(";")).Trim();
                     }
 
                     if (fileRead.Contains("#"))
                     {
-                        fileRead = fileRead.Substring(0, fileRead.IndexOf("#"));
+                        fileRead = fileRead.Substring(0, fileRead.IndexOf("#")).Trim();
                     }
 
                     //WTフィールド検査
@@ -242,9 +242,9 @@ namespace SVIctl_CSharp
 
                     if (fileRead.StartsWith("SLAVE") == true)
                     {
-                        // The digit check is hexadecimal even in decimal mode, but the conversion
+                        // In decimal mode the hex digits must also be decimal ones; the conversion
                         // uses the current unit.
-                        if (IsHex(fileRead.Replace("SLAVE", "").Replace(",", "").Trim()) == true)
+                        if ((IsHex(fileRead.Replace("SLAVE", "").Replace(",", "").Trim()) == true) && ((conversionUnit == 16) || (UInt32.TryParse(fileRead.Replace("SLAVE", "").Replace(",", "").Trim(), out slaveAddress) == true)))
                         {
                             slaveAddress = Convert.ToUInt32(fileRead.Replace("SLAVE", "").Replace(",", "").Trim(), conversionUnit);
                             continue;
@@ -260,6 +260,11 @@ namespace SVIctl_CSharp
                         if ((UInt32.TryParse(fileRead.Substring(0, fileRead.IndexOf(",")), out subAddress) == true) || ((conversionUnit == 16) && (IsHex(fileRead.Substring(0, fileRead.IndexOf(","))) == true)))
                         {
                             subAddress = Convert.ToUInt32(fileRead.Substring(0, fileRead.IndexOf(",")), conversionUnit);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Error:\n" + lineNum.ToString() + ": " + fileRead, "Settings File Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            break;
                         }
 
                         // Everything after the first comma is the data; with "20,01,02",
@@ -535,7 +540,7 @@ namespace SVIctl_CSharp
             {
                 UInt32 tempData;
 
-                if (IsHex(hexValues[index]) == true)
+                if ((IsHex(hexValues[index]) == true) && ((conversionUnit == 16) || (UInt32.TryParse(hexValues[index], out tempData) == true)))
                 {
                     // In decimal mode "255" gives 0xFF, while "256" is rejected below.
                     tempData = Convert.ToUInt32(hexValues[index], conversionUnit);

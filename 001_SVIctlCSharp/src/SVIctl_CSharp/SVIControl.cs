@@ -46,10 +46,13 @@ namespace SVIctl_CSharp
             // enumeration reports 0 boards.
             if (NativeMethods_SVI.SVIUSB20_EnumDevice(NativeMethods_SVI.APP_WHO_CTL, deviceBoardNum, IntPtr.Zero) == NativeMethods_SVI.RET_NORMAL)
             {
-                return (uint)Marshal.ReadInt32(deviceBoardNum);
+                uint boardNum = (uint)Marshal.ReadInt32(deviceBoardNum);
+                Marshal.FreeHGlobal(deviceBoardNum);
+                return boardNum;
             }
             else
             {
+                Marshal.FreeHGlobal(deviceBoardNum);
                 return 0;
             }
             
@@ -99,6 +102,7 @@ namespace SVIctl_CSharp
             {
                 // A failed enumeration shuts the driver library down here. A caller that gets null
                 // is left with an ended library.
+                Marshal.FreeHGlobal(tmp_deviceBoardNum);
                 NativeMethods_SVI.End();
                 return null;
             }
@@ -114,10 +118,10 @@ namespace SVIctl_CSharp
             NativeMethods_SVI.DeviceSelect(boardInfo);
 
             //デバイス開く
-            NativeMethods_SVI.Open(NativeMethods_SVI.APP_WHO_CTL);
+            uint openFinal = NativeMethods_SVI.Open(NativeMethods_SVI.APP_WHO_CTL);
 
             //接続フラグ管理
-            deviceOpenFlag = true;
+            deviceOpenFlag = (openFinal == NativeMethods_SVI.RET_NORMAL);
         }
 
         /// <summary>
@@ -242,32 +246,33 @@ namespace SVIctl_CSharp
             //指定したサブアドレスへライトモードでI2Cバス通信
             //読みとるためのアドレス情報を送る必要がある
             uint readFinal;
+            uint? writeFinal;
 
             // The restart flag is passed to both the sub address write and the read, so the two
             // transfers use the same condition.
             if (restartCondition)//restart condition enable
             {
                 //Sub address 送信のI2Cコマンドのみ送信
-                SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
+                writeFinal = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
                 //Restartコンディション有効化してI2Cリードモードからデータの送受信(Restartコンディション)
                 readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, readLen, 0x80000000, tmpbuff);
             }
             else//restart condition disable
             {
                 //Sub address 送信のI2Cコマンドのみ送信
-                SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
+                writeFinal = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
                 //Restartコンディション無効化してI2Cノーマルリードモードからデータの送受信(Stopコンディション)
                 readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, readLen, 0x00000000, tmpbuff);
             }
          
             // The unmanaged buffer is copied before it is freed, even when the read failed. The
-            // copy is returned only on success.
+            // copy is returned only when both the sub address write and the read succeeded.
             Marshal.Copy(tmpbuff, readBuffTmp, 0, (int)readLen);
             Marshal.FreeCoTaskMem(tmpbuff);
 
 
 
-            if (readFinal == NativeMethods_SVI.RET_NORMAL)
+            if ((writeFinal == NativeMethods_SVI.RET_NORMAL) && (readFinal == NativeMethods_SVI.RET_NORMAL))
             {
                 Array.Copy(readBuffTmp, 0, readBuff, 0, dataLen);
 

@@ -18,10 +18,13 @@ namespace SVIctl_CSharp
             UInt32 ret = NativeMethods_SVI.SVIUSB20_EnumDevice(2, NumP, IntPtr.Zero);    // デバイスリスト
             if (ret == 1)
             {
-                return (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(NumP);  // PointerからINTへ変換して返す
+                UInt32 boardNum = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(NumP);  // PointerからINTへ変換
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(NumP);   // 解放
+                return boardNum;                                    // 返す
             }
             else
             {
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(NumP);   // 解放
                 return (0);                                         // return 0
             }
         }
@@ -62,6 +65,7 @@ namespace SVIctl_CSharp
             {
                 // A failed enumeration also ends the API and returns null rather than an empty
                 // array.
+                System.Runtime.InteropServices.Marshal.FreeHGlobal(Num);
                 NativeMethods_SVI.End();
                 return null;
             }
@@ -70,7 +74,7 @@ namespace SVIctl_CSharp
         {
             NativeMethods_SVI.DeviceSelect(boardInfo);                   // デバイス選択
             UInt32 ret = NativeMethods_SVI.Open(2);                      // デバイスオープン、ファームウェア書き込み
-            deviceOpenFlag = true;                                       // オープンのフラグを立てる
+            deviceOpenFlag = (ret == 1);                                 // 開けたらオープンのフラグを立てる
         }
 
         public static void DeviceClose()
@@ -164,15 +168,15 @@ namespace SVIctl_CSharp
             if (restartCondition)
             {
                 // Only the register address is written here (the data array is empty), so the read
-                // that follows starts at subAddress. This write's result is overwritten by the
-                // read's, so only the read decides success.
+                // that follows starts at subAddress. The read runs only when this write succeeded,
+                // and its result then decides success.
                 ret = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, blank, wordAccess, restartCondition);
-                ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0x80000000, pReadBuff);
+                if (ret == 1) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0x80000000, pReadBuff);
             }
             else
             {
                 ret = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, blank, wordAccess, restartCondition);
-                ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0, pReadBuff);
+                if (ret == 1) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0, pReadBuff);
             }
 
             // データをバッファへコピー

@@ -147,11 +147,11 @@ namespace SVMctl_I2C_CSharp
                         continue;
                     if (line.Contains(";"))
                     {
-                        line = line.Substring(0, line.IndexOf(";"));
+                        line = line.Substring(0, line.IndexOf(";")).Trim();
                     }
                     if (line.Contains("#"))
                     {
-                        line = line.Substring(0, line.IndexOf("#"));
+                        line = line.Substring(0, line.IndexOf("#")).Trim();
                     }
 
                     if (line.StartsWith("WT"))
@@ -190,11 +190,11 @@ namespace SVMctl_I2C_CSharp
                         continue;
                     }
 
-                    // A SLAVE value that is not hex falls through and, lacking a comma, stops the
-                    // run as an error line.
+                    // A SLAVE value that is not hex (in decimal, not decimal) falls through and,
+                    // lacking a comma, stops the run as an error line.
                     if (line.StartsWith("SLAVE"))
                     {
-                        if (IsHex(line.Replace("SLAVE", "").Replace(",", "").Trim()))
+                        if (IsHex(line.Replace("SLAVE", "").Replace(",", "").Trim()) && (conversionUnit == 16 || uint.TryParse(line.Replace("SLAVE", "").Replace(",", "").Trim(), out slaveAddress)))
                         {
                             slaveAddress = Convert.ToUInt32(line.Replace("SLAVE", "").Replace(",", "").Trim(), conversionUnit);
                             continue;
@@ -209,6 +209,14 @@ namespace SVMctl_I2C_CSharp
                         {
                             subAddress = Convert.ToUInt32(line.Substring(0, line.IndexOf(",")), conversionUnit);
                         }
+                        else
+                        {
+                            MessageBox.Show("Error:\n" + lines + ": " + line,
+                                            "Settings File Write Error",
+                                            MessageBoxButtons.OK,
+                                            MessageBoxIcon.Warning);
+                            break;
+                        }
 
                         // Slave address 8 selects the FPGA register path instead of I2C. The first
                         // four data bytes form one 32-bit value, high byte first, so
@@ -216,6 +224,14 @@ namespace SVMctl_I2C_CSharp
                         if (slaveAddress == 8)
                         {
                             dataArray = StringToByteArray(line.Substring(line.IndexOf(",") + 1, line.Length - (line.IndexOf(",") + 1)), conversionUnit);
+                            if (dataArray == null || dataArray.Length < 4)
+                            {
+                                MessageBox.Show("Error:\n" + lines + ": " + line,
+                                                "Settings File Write Error",
+                                                MessageBoxButtons.OK,
+                                                MessageBoxIcon.Warning);
+                                break;
+                            }
                             writeValue = ((uint)dataArray[0] << 24) | ((uint)dataArray[1] << 16) | ((uint)dataArray[2] << 8) | ((uint)dataArray[3]);
 
                             // A result other than 1 stops the script after showing the line. Lines
@@ -356,6 +372,15 @@ namespace SVMctl_I2C_CSharp
                 if (textBoxWriteValue.Text.Contains(","))
                 {
                     dataArray = StringToByteArray(textBoxWriteValue.Text, 16);
+                    if (dataArray == null || dataArray.Length < 4)
+                    {
+                        MessageBox.Show("Write Valueの値が不正です。確認してください。",
+                                        "SVMctl",
+                                        MessageBoxButtons.OK,
+                                        MessageBoxIcon.Warning);
+                        textBoxWriteValue.Focus();
+                        return;
+                    }
                     writeValue = ((uint)dataArray[0] << 24) | ((uint)dataArray[1] << 16) | ((uint)dataArray[2] << 8) | ((uint)dataArray[3]);
                 }
                 else
@@ -598,7 +623,8 @@ namespace SVMctl_I2C_CSharp
         // Hex値をbyte型配列に変換
         private byte[] StringToByteArray(string stringData, int conversionUnit =16)
         {
-            // Returns null for empty text, a token that is not hex, or a value above 0xFF.
+            // Returns null for empty text, a token that is not hex (in decimal, not decimal), or a
+            // value above 0xFF.
             // Otherwise it returns one byte per token, so "0A, 1F 2" gives 0x0A, 0x1F, 0x02.
             char[] separator = { ',', ' ' };
 
@@ -614,7 +640,7 @@ namespace SVMctl_I2C_CSharp
             uint convertedValue;
             for (int i = 0; i < strArray.Length; i++)
             {
-                if (IsHex(strArray[i]))
+                if (IsHex(strArray[i]) && (conversionUnit == 16 || uint.TryParse(strArray[i], out convertedValue)))
                 {
                     convertedValue = Convert.ToUInt32(strArray[i], conversionUnit);
                 }

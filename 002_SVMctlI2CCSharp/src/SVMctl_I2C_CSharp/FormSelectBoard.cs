@@ -16,6 +16,8 @@ namespace SVMctl_I2C_CSharp
         {
             InitializeComponent();
 
+            comboBoxConnectedBoards.DropDownStyle = ComboBoxStyle.DropDownList;
+
             if (boardInformationList == null || boardInformationList.Count == 0)
             {
                 Close();

@@ -340,11 +340,21 @@ namespace SVMctl_I2C_CSharp
                     continue;
                 }
 
-                // The casts to uint throw if the register read fails and returns null.
-                customCode[0] = (uint)FpgaRegisterRead(deviceId, boardType.Value, 0x08000010, boardInitEnd : true);
-                customCode[1] = (uint)FpgaRegisterRead(deviceId, boardType.Value, 0x08000014, boardInitEnd: true);
+                // A board whose custom code or firmware version can't be read is skipped.
+                uint? customCode0 = FpgaRegisterRead(deviceId, boardType.Value, 0x08000010, boardInitEnd : true);
+                uint? customCode1 = FpgaRegisterRead(deviceId, boardType.Value, 0x08000014, boardInitEnd: true);
+                if (customCode0 == null || customCode1 == null)
+                {
+                    continue;
+                }
+                customCode[0] = customCode0.Value;
+                customCode[1] = customCode1.Value;
 
                 item.BoardName = GetBoardName(deviceId, boardType.Value, customCode);
+                if (item.BoardName == null)
+                {
+                    continue;
+                }
                 // Bit 15 of the CHECK_ISUSB3 register marks USB3; comparing the shifted bit with
                 // RET_NORMAL works because RET_NORMAL is 1. A failed read gives null, and the
                 // comparison is then false.
@@ -359,8 +369,12 @@ namespace SVMctl_I2C_CSharp
         public static string GetBoardName(int deviceId, int boardType, uint[] customCode)
         {
             string boardName;
-            // If the version read fails versionData is null, and the indexing below throws.
+            // If the version read fails there is no name: null.
             var versionData = SVIControl.SVMVersionInfo(deviceId, boardType, boardInitEnd: true);
+            if (versionData == null)
+            {
+                return null;
+            }
             byte fw_ver_major = versionData[0];
             byte fw_ver_minor = versionData[1];
             byte fw_ver_develop = versionData[2];
