@@ -190,7 +190,7 @@ namespace SVMctl_I2C_CSharp
                         continue;
                     }
 
-                    // A SLAVE value that is not hex (in decimal, not decimal) falls through and,
+                    // A SLAVE value that is not a number in the current base falls through and,
                     // lacking a comma, stops the run as an error line.
                     if (line.StartsWith("SLAVE"))
                     {
@@ -623,8 +623,8 @@ namespace SVMctl_I2C_CSharp
         // Hex値をbyte型配列に変換
         private byte[] StringToByteArray(string stringData, int conversionUnit =16)
         {
-            // Returns null for empty text, a token that is not hex (in decimal, not decimal), or a
-            // value above 0xFF.
+            // Returns null for empty text, a token that is not a number in the base, or a value
+            // above 0xFF.
             // Otherwise it returns one byte per token, so "0A, 1F 2" gives 0x0A, 0x1F, 0x02.
             char[] separator = { ',', ' ' };
 

@@ -369,7 +369,7 @@ namespace SVMctl_I2C_CSharp
         public static string GetBoardName(int deviceId, int boardType, uint[] customCode)
         {
             string boardName;
-            // If the version read fails there is no name: null.
+            // A board whose version read fails gets no name (null).
             var versionData = SVIControl.SVMVersionInfo(deviceId, boardType, boardInitEnd: true);
             if (versionData == null)
             {
