@@ -98,19 +98,19 @@ namespace Tests
             form.Write("3C", "28", "9A");
             form.Get<ComboBox>("comboBoxSelectBoard").SelectedIndex = 1;
 
-            form.Press("button1");
+            form.Press("buttonScanSVI03");
 
             Assert.Equal(new[] { "0001", "0002" }, form.Get<ComboBox>("comboBoxSelectBoard").Items.Cast<string>());
             Assert.Equal("9A", form.Read("3C", "28", "1"));
 
             Environment.SetEnvironmentVariable("SVIUSB20_BOARDS", "0");
-            form.Press("button1");
+            form.Press("buttonScanSVI03");
 
             Assert.Empty(form.Get<ComboBox>("comboBoxSelectBoard").Items);
             Assert.False(form.Get<Button>("buttonWrite").Enabled);
 
             Environment.SetEnvironmentVariable("SVIUSB20_BOARDS", "1");
-            form.Press("button1");
+            form.Press("buttonScanSVI03");
 
             Assert.True(form.Get<Button>("buttonRead").Enabled);
         }

@@ -46,7 +46,7 @@ namespace SVIctl_CSharp
             this.checkBoxWordAddressMode = new System.Windows.Forms.CheckBox();
             this.label6 = new System.Windows.Forms.Label();
             this.comboBoxSelectBoard = new System.Windows.Forms.ComboBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonScanSVI03 = new System.Windows.Forms.Button();
             this.checkBoxRestartCondition = new System.Windows.Forms.CheckBox();
             this.SuspendLayout();
             // 
@@ -215,16 +215,16 @@ namespace SVIctl_CSharp
             this.comboBoxSelectBoard.TabIndex = 18;
             this.comboBoxSelectBoard.SelectedIndexChanged += new System.EventHandler(this.comboBoxSelectBoard_SelectedIndexChanged);
             // 
-            // button1
+            // buttonScanSVI03
             // 
-            this.button1.Location = new System.Drawing.Point(396, 23);
-            this.button1.Margin = new System.Windows.Forms.Padding(5, 4, 5, 4);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(220, 34);
-            this.button1.TabIndex = 19;
-            this.button1.Text = "Scan SVI-03";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.buttonScanSVI03_Click);
+            this.buttonScanSVI03.Location = new System.Drawing.Point(396, 23);
+            this.buttonScanSVI03.Margin = new System.Windows.Forms.Padding(5, 4, 5, 4);
+            this.buttonScanSVI03.Name = "buttonScanSVI03";
+            this.buttonScanSVI03.Size = new System.Drawing.Size(220, 34);
+            this.buttonScanSVI03.TabIndex = 19;
+            this.buttonScanSVI03.Text = "Scan SVI-03";
+            this.buttonScanSVI03.UseVisualStyleBackColor = true;
+            this.buttonScanSVI03.Click += new System.EventHandler(this.buttonScanSVI03_Click);
             // 
             // checkBoxRestartCondition
             // 
@@ -243,7 +243,7 @@ namespace SVIctl_CSharp
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(660, 562);
             this.Controls.Add(this.checkBoxRestartCondition);
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.buttonScanSVI03);
             this.Controls.Add(this.comboBoxSelectBoard);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.checkBoxWordAddressMode);
@@ -294,7 +294,7 @@ namespace SVIctl_CSharp
         private System.Windows.Forms.CheckBox checkBoxWordAddressMode;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.ComboBox comboBoxSelectBoard;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonScanSVI03;
         private System.Windows.Forms.CheckBox checkBoxRestartCondition;
     }
 }
