@@ -563,7 +563,7 @@ namespace SVMctl_I2C_CSharp
     /// <summary>
     /// The same constants bound to SVIUSB20.dll; several entry points still use SVI05API_ names.
     /// </summary>
-    public static class NativeMethods_
+    public static class NativeMethods_SVI
     {
         const string dllName = "SVIUSB20.dll";
         /// [ RET ] 正常終了(SVI05 API は戻り値が０以外を正常とする)
