@@ -143,7 +143,7 @@ namespace SVIctl_CSharp
         /// <summary>
         /// I2Cバスを使用して、ライトモードで任意のデバイスにデータ送信を行います。
         /// </summary>
-        public static uint? SVI_I2C_OneBlockWrite(uint slaveAddress, uint subAddress, byte[] data, bool wordAccess = false, bool restartCondtion = false)
+        public static uint? SVI_I2C_OneBlockWrite(uint slaveAddress, uint subAddress, byte[] data, bool wordAccess = false, bool restartCondition = false)
         {
             // A null data array returns null before anything is sent. This is the same value a
             // driver failure returns.
@@ -197,7 +197,7 @@ namespace SVIctl_CSharp
 
             uint writeFinal;
 
-            if (restartCondtion) //restart condition enable
+            if (restartCondition) //restart condition enable
             {
                 // Bit 31 of the write mode flag selects the restart condition. Zero selects the
                 // normal stop.

@@ -84,7 +84,7 @@ namespace SVIctl_CSharp
             deviceOpenFlag = false;                                     // 閉じたのでフラグを戻す
         }
 
-        public static UInt32? SVI_I2C_OneBlockWrite(UInt32 slaveAddress, UInt32 subAddress, byte[] data, Boolean wordAccess = false, Boolean restartCondtion = false)
+        public static UInt32? SVI_I2C_OneBlockWrite(UInt32 slaveAddress, UInt32 subAddress, byte[] data, Boolean wordAccess = false, Boolean restartCondition = false)
         {
             if (data == null)
             {
@@ -129,7 +129,7 @@ namespace SVIctl_CSharp
             UInt32 ret;
             // A repeated start is requested by setting the top bit (0x80000000) of the flag
             // argument; otherwise the flag is 0.
-            if (restartCondtion)
+            if (restartCondition)
                 ret = NativeMethods_SVI.SVIUSB20_I2COneBlockWrite(slaveAddress, (UInt32)nOutLength, 0x80000000, pOutBuff);
             else
                 ret = NativeMethods_SVI.SVIUSB20_I2COneBlockWrite(slaveAddress, (UInt32)nOutLength, 0, pOutBuff);

@@ -42,20 +42,20 @@ namespace SVMctl_I2C_CSharp
             }
             else
             {
-                StringBuilder stringBulder = new StringBuilder();
-                stringBulder.Append("SVMCtl [");
-                stringBulder.Append(boardInformation.BoardName);
-                stringBulder.Append("] ");
+                StringBuilder stringBuilder = new StringBuilder();
+                stringBuilder.Append("SVMCtl [");
+                stringBuilder.Append(boardInformation.BoardName);
+                stringBuilder.Append("] ");
                 if (boardInformation.IsUSB3)
                 {
-                    stringBulder.Append("(USB3.0)");
+                    stringBuilder.Append("(USB3.0)");
                 }
                 else
                 {
-                    stringBulder.Append("(USB2.0)");
+                    stringBuilder.Append("(USB2.0)");
                 }
 
-                this.Text = stringBulder.ToString();
+                this.Text = stringBuilder.ToString();
             }
 
 
@@ -490,11 +490,11 @@ namespace SVMctl_I2C_CSharp
             StringBuilder stringBuilder = new StringBuilder();
             if (slaveAddress == 8)
             {
-                uint? dataArray;
+                uint? registerValue;
 
-                dataArray= SVIControl.FpgaRegisterRead(boardInformation.DeviceId, boardInformation.BoardType, subAddress, false, true);
+                registerValue= SVIControl.FpgaRegisterRead(boardInformation.DeviceId, boardInformation.BoardType, subAddress, false, true);
 
-                if(dataArray == null)
+                if(registerValue == null)
                 {
                     MessageBox.Show("FPGAレジスタの読込に失敗しました。\nボードとの接続や設定内容を確認してください。",
                                     "SVMctl",
@@ -506,7 +506,7 @@ namespace SVMctl_I2C_CSharp
                 // 0x12345678 becomes "12,34,56,78,": each insert puts a comma after one byte, and
                 // the last insert, at index 11, appends at the end.
                 stringBuilder.Append(
-                    dataArray.Value.ToString("X8").Insert(2, ",").Insert(5, ",").Insert(8, ",").Insert(11, ",")
+                    registerValue.Value.ToString("X8").Insert(2, ",").Insert(5, ",").Insert(8, ",").Insert(11, ",")
                     );
             }
             else

@@ -114,10 +114,10 @@ namespace SVMctl_I2C_CSharp
         {
             // Command id 7 is used for a normal read and 9 for the USB3 check read; both go to
             // sub-id 0x99.
-            byte appid = 7;
+            byte commandId = 7;
             if (checkIsUsb3)
             {
-                appid = 9;
+                commandId = 9;
             }
 
             byte[] readBuffer = new byte[4];
@@ -127,7 +127,7 @@ namespace SVMctl_I2C_CSharp
             }
 
             IntPtr unmanagedArray = Marshal.AllocCoTaskMem(4);
-            uint? retVal = NativeMethods.FpgaRegisterRead(appid, 0x99, address, 4, unmanagedArray);
+            uint? retVal = NativeMethods.FpgaRegisterRead(commandId, 0x99, address, 4, unmanagedArray);
 
             // The buffer is copied before the status is checked, so a failed read still copies
             // whatever the unmanaged memory held, and that data is then discarded.
@@ -152,14 +152,14 @@ namespace SVMctl_I2C_CSharp
         /// <summary>
         /// FPGAレジスタ値を書き込む
         /// </summary>
-        public static uint? FpgaRegisterWrite(int deviceId, int boardType, uint addrress, uint data, bool checkIsUsb3 = false, bool boardInitEnd = true)
+        public static uint? FpgaRegisterWrite(int deviceId, int boardType, uint address, uint data, bool checkIsUsb3 = false, bool boardInitEnd = true)
         {
             // Command id 8 is used for a normal write and 10 when checkIsUsb3 is set, mirroring
             // the read ids.
-            byte appid = 8;
+            byte commandId = 8;
             if (checkIsUsb3)
             {
-                appid = 10;
+                commandId = 10;
             }
 
             byte[] writeBuffer = new byte[4];
@@ -177,7 +177,7 @@ namespace SVMctl_I2C_CSharp
             }
 
             Marshal.Copy(writeBuffer, 0, unmanagedArray, 4);
-            uint retVal = NativeMethods.FpgaRegisterWrite(appid, 0x99, addrress, 4, unmanagedArray);
+            uint retVal = NativeMethods.FpgaRegisterWrite(commandId, 0x99, address, 4, unmanagedArray);
             Marshal.FreeCoTaskMem(unmanagedArray);
 
             if (boardInitEnd)
