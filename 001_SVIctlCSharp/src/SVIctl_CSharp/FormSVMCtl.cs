@@ -42,7 +42,6 @@ namespace SVIctl_CSharp
             }
             else
             {
-                boardInfo = new UInt32[boardNum];
                 boardInfo = SVIControl.GetBoardInfo();
 
                 foreach (UInt32 value in boardInfo)
@@ -123,8 +122,6 @@ namespace SVIctl_CSharp
                 buttonRead.Enabled = true;
             }
 
-            boardInfo = null;
-            boardInfo = new UInt32[boardNum];
             boardInfo = SVIControl.GetBoardInfo();
 
             foreach (UInt32 value in boardInfo)

@@ -228,14 +228,11 @@ namespace SVIctl_CSharp
         /// </summary>
         public static byte[] SVI_I2C_OneBlockRead(uint slaveAddress, uint subAddress, uint dataLen, bool wordAccess = false, bool restartCondition = false)
         {
-            // The read length is used as-is. A length of 0 allocates zero-size buffers and
-            // requests zero bytes.
-            uint readLen = dataLen;
-
-            byte[] readBuffTmp = new byte[readLen];
+            // A length of 0 allocates zero-size buffers and requests zero bytes.
+            byte[] readBuffTmp = new byte[dataLen];
             byte[] readBuff = new byte[dataLen];
 
-            IntPtr tmpbuff = Marshal.AllocCoTaskMem((int)readLen);
+            IntPtr tmpbuff = Marshal.AllocCoTaskMem((int)dataLen);
 
             // Because the payload is empty, the write before the read sends only the sub address
             // (one or two bytes), which sets the register to read from.
@@ -255,19 +252,19 @@ namespace SVIctl_CSharp
                 //Sub address 送信のI2Cコマンドのみ送信
                 writeFinal = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
                 //Restartコンディション有効化してI2Cリードモードからデータの送受信(Restartコンディション)
-                readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, readLen, 0x80000000, tmpbuff);
+                readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, dataLen, 0x80000000, tmpbuff);
             }
             else//restart condition disable
             {
                 //Sub address 送信のI2Cコマンドのみ送信
                 writeFinal = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, subAddressData, wordAccess, restartCondition);
                 //Restartコンディション無効化してI2Cノーマルリードモードからデータの送受信(Stopコンディション)
-                readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, readLen, 0x00000000, tmpbuff);
+                readFinal = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, dataLen, 0x00000000, tmpbuff);
             }
          
             // The unmanaged buffer is copied before it is freed, even when the read failed. The
             // copy is returned only when both the sub address write and the read succeeded.
-            Marshal.Copy(tmpbuff, readBuffTmp, 0, (int)readLen);
+            Marshal.Copy(tmpbuff, readBuffTmp, 0, (int)dataLen);
             Marshal.FreeCoTaskMem(tmpbuff);
 
 

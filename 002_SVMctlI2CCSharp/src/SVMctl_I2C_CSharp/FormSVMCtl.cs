@@ -649,7 +649,7 @@ namespace SVMctl_I2C_CSharp
                     return null;
                 }
 
-                if (convertedValue > (uint)0xFF)
+                if (convertedValue > 0xFF)
                 {
                     return null;
                 }

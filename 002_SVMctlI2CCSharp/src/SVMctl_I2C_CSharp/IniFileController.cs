@@ -104,7 +104,7 @@ namespace SVMctl_I2C_CSharp
         {
             // Only "true", in any letter case, reads as true; a missing key, an empty value or any
             // other text reads as false.
-            return GetString(key).ToLower() == "true" ? true : false;
+            return GetString(key).ToLower() == "true";
         }
 
         public static bool WriteBool(Keys key, bool targetValue)

@@ -143,8 +143,7 @@ namespace SVMctl_I2C_CSharp
             {
                 // The four bytes arrive most significant first, e.g. 12 34 56 78 becomes
                 // 0x12345678.
-                retVal = (uint)(readBuffer[0] << 24 | readBuffer[1] << 16 | readBuffer[2] << 8 | readBuffer[3]);
-                return retVal;
+                return (uint)(readBuffer[0] << 24 | readBuffer[1] << 16 | readBuffer[2] << 8 | readBuffer[3]);
             }
             return null;
         }
