@@ -270,7 +270,7 @@ namespace SVIctl_CSharp
 
                         // The replay requires a result of exactly 1; the manual write treats only
                         // a null result as failure.
-                        if (SVIControl.SVI_I2C_OneBlockWrite(slaveAddress, subAddress, writeData, wordAddressMode,false) != 1)
+                        if (SVIControl.SVI_I2C_OneBlockWrite(slaveAddress, subAddress, writeData, wordAddressMode,false) != NativeMethods_SVI.RET_NORMAL)
                         {
                             MessageBox.Show("Error:\n" + lineNum.ToString() + ": " + fileRead, "Settings File Write Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             MessageBox.Show("カメラレジスタの読込に失敗しました。\nボードとの接続や設定内容を確認してください。", "SVMctl", MessageBoxButtons.OK, MessageBoxIcon.Warning);

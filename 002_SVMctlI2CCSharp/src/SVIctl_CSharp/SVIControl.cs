@@ -15,8 +15,8 @@ namespace SVIctl_CSharp
             NumP = System.Runtime.InteropServices.Marshal.AllocHGlobal(4);  // メモリ確保
             // A null list pointer asks only for the count. A result of 0 therefore means either no
             // boards or a failed enumeration.
-            UInt32 ret = NativeMethods_SVI.SVIUSB20_EnumDevice(2, NumP, IntPtr.Zero);    // デバイスリスト
-            if (ret == 1)
+            UInt32 ret = NativeMethods_SVI.SVIUSB20_EnumDevice(NativeMethods_SVI.APP_WHO_CTL, NumP, IntPtr.Zero);    // デバイスリスト
+            if (ret == NativeMethods_SVI.RET_NORMAL)
             {
                 UInt32 boardNum = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(NumP);  // PointerからINTへ変換
                 System.Runtime.InteropServices.Marshal.FreeHGlobal(NumP);   // 解放
@@ -35,8 +35,8 @@ namespace SVIctl_CSharp
             IntPtr Num = default(IntPtr);                            // INT用Pointere宣言
             Num = System.Runtime.InteropServices.Marshal.AllocHGlobal(4);  // メモリ確保
 
-            UInt32 ret = NativeMethods_SVI.SVIUSB20_EnumDevice(2, Num, IntPtr.Zero);    // デバイスリスト
-            if (ret == 1)
+            UInt32 ret = NativeMethods_SVI.SVIUSB20_EnumDevice(NativeMethods_SVI.APP_WHO_CTL, Num, IntPtr.Zero);    // デバイスリスト
+            if (ret == NativeMethods_SVI.RET_NORMAL)
             {
                 DeviceNum = (UInt32)System.Runtime.InteropServices.Marshal.ReadInt32(Num);  // PointerからINTへ変換して返す
                 // デバイスNo格納配列の作成
@@ -50,7 +50,7 @@ namespace SVIctl_CSharp
 
                 // The first call passes IntPtr.Zero and gets only the count. This second call
                 // fills NumList with one board number per entry.
-                NativeMethods_SVI.SVIUSB20_EnumDevice(2, Num, NumList);
+                NativeMethods_SVI.SVIUSB20_EnumDevice(NativeMethods_SVI.APP_WHO_CTL, Num, NumList);
 
                 for (int i = 0; i < DeviceNum; i++)
                 {
@@ -73,13 +73,13 @@ namespace SVIctl_CSharp
         public static void DeviceOpen(UInt32 boardInfo)
         {
             NativeMethods_SVI.DeviceSelect(boardInfo);                   // デバイス選択
-            UInt32 ret = NativeMethods_SVI.Open(2);                      // デバイスオープン、ファームウェア書き込み
-            deviceOpenFlag = (ret == 1);                                 // 開けたらオープンのフラグを立てる
+            UInt32 ret = NativeMethods_SVI.Open(NativeMethods_SVI.APP_WHO_CTL);                      // デバイスオープン、ファームウェア書き込み
+            deviceOpenFlag = (ret == NativeMethods_SVI.RET_NORMAL);                                 // 開けたらオープンのフラグを立てる
         }
 
         public static void DeviceClose()
         {
-            UInt32 ret = NativeMethods_SVI.Close(2);                    // Close(2) 
+            UInt32 ret = NativeMethods_SVI.Close(NativeMethods_SVI.APP_WHO_CTL);    // Close
             NativeMethods_SVI.DeviceRelease();                          // DeviceRelease 
             deviceOpenFlag = false;                                     // 閉じたのでフラグを戻す
         }
@@ -138,7 +138,7 @@ namespace SVIctl_CSharp
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pOutBuff);
             // Only a native result of 1 counts as success. A null data array and a failed transfer
             // both give null.
-            if (ret == 1)
+            if (ret == NativeMethods_SVI.RET_NORMAL)
             {
                 return ret;
             }
@@ -171,12 +171,12 @@ namespace SVIctl_CSharp
                 // that follows starts at subAddress. The read runs only when this write succeeded,
                 // and its result then decides success.
                 ret = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, blank, wordAccess, restartCondition);
-                if (ret == 1) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0x80000000, pReadBuff);
+                if (ret == NativeMethods_SVI.RET_NORMAL) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0x80000000, pReadBuff);
             }
             else
             {
                 ret = SVI_I2C_OneBlockWrite(slaveAddress, subAddress, blank, wordAccess, restartCondition);
-                if (ret == 1) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0, pReadBuff);
+                if (ret == NativeMethods_SVI.RET_NORMAL) ret = NativeMethods_SVI.SVIUSB20_I2COneBlockRead(slaveAddress, nLength, 0, pReadBuff);
             }
 
             // データをバッファへコピー
@@ -185,7 +185,7 @@ namespace SVIctl_CSharp
             // 解放
             System.Runtime.InteropServices.Marshal.FreeCoTaskMem(pReadBuff);
 
-            if (ret == 1)
+            if (ret == NativeMethods_SVI.RET_NORMAL)
             {
                 Array.Copy(tmpData, 0, readData, 0, dataLen);
                 // The bytes are printed as hex, so {0x0A, 0xFF} prints "Data: 0AFF".

@@ -236,7 +236,7 @@ namespace SVMctl_I2C_CSharp
 
                             // A result other than 1 stops the script after showing the line. Lines
                             // already sent stay written.
-                            if (SVIControl.FpgaRegisterWrite(boardInformation.DeviceId, boardInformation.BoardType, subAddress, writeValue, false, false) != 1)
+                            if (SVIControl.FpgaRegisterWrite(boardInformation.DeviceId, boardInformation.BoardType, subAddress, writeValue, false, false) != NativeMethods.RET_NORMAL)
                             {
                                 MessageBox.Show("Error:\n" + lines + ": " + line,
                                                 "Settings File Write Error",
@@ -252,7 +252,7 @@ namespace SVMctl_I2C_CSharp
                         else
                         {
                             dataArray = StringToByteArray(line.Substring(line.IndexOf(",") + 1, line.Length - (line.IndexOf(",") + 1)), conversionUnit);
-                            if (SVIControl.I2C_BlockWrite(boardInformation.DeviceId, boardInformation.BoardType, slaveAddress, subAddress, dataArray, wordAddressMode, false) != 1)
+                            if (SVIControl.I2C_BlockWrite(boardInformation.DeviceId, boardInformation.BoardType, slaveAddress, subAddress, dataArray, wordAddressMode, false) != NativeMethods.RET_NORMAL)
                             {
                                 MessageBox.Show("Error:\n" + lines + ": " + line,
                                                 "Settings File Write Error",
