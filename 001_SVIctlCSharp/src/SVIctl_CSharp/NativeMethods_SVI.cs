@@ -67,7 +67,7 @@ namespace SVIctl_CSharp
         public const uint STS_RESOURCE_ERROR = 0x00000F02;
 
         /// <summary>
-        /// This constant has no comment here and is not used by the control class.
+        /// Not used by the control class.
         /// </summary>
         public const uint CHECK_ISUSB3 = 0xE0000C0C;
 
